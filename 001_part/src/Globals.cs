@@ -11,6 +11,10 @@ public class Globals : MonoBehaviour {
 	public static int HappyLevel = 100; 
 	public static string RoomName = "Dinner Time"; 
 	public static int BugsOnScreen = 2; 
+	public static int BugGrabbed = 0; 
+	public static int AdCounter = 0; 
+	public static int CountDestroyed = 0; 
+	public static int Score = 0; 
 	/// <summary>
 	/// Lamp is stored as an int.
 	/// </summary>
