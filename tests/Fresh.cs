@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -9,12 +10,13 @@ using Xunit;
 /// </summary>
 public abstract class Fresh
 {
+	static readonly FieldInfo[] Shared = typeof (Globals).GetFields (BindingFlags.Public | BindingFlags.Static);
+	static readonly object[] AtStart = Shared.Select (field => field.GetValue (null)).ToArray ();
+
 	protected Fresh ()
 	{
 		Engine.Clear ();
-		// The type initializer sets only the fields that do not start at their default.
-		foreach (FieldInfo field in typeof (Globals).GetFields (BindingFlags.Public | BindingFlags.Static))
-			field.SetValue (null, null);
-		typeof (Globals).TypeInitializer.Invoke (null, null);
+		for (int i = 0; i < Shared.Length; i++)
+			Shared [i].SetValue (null, AtStart [i]);
 	}
 }
