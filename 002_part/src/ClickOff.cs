@@ -20,5 +20,10 @@ public class ClickOff : MonoBehaviour
 		
 	}
 
+	public void OnDisable ()
+	{
+		CancelInvoke ("Sleep");
+	}
+
 
 }

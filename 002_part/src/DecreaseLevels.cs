@@ -44,26 +44,26 @@ public class DecreaseLevels : MonoBehaviour
 	
 	public void ReduceFoodLevels ()
 	{
-		// The check comes before subtracting, so a level at 0 still drops once, to -1.
-		if (Globals.FoodLevel >= 0)
+		// The check comes before subtracting, so a level stops at 0.
+		if (Globals.FoodLevel > 0)
 			Globals.FoodLevel -= 1;
 	}
 
 	public void ReduceHealthLevels ()
 	{
-		if (Globals.HealthLevel >= 0)
+		if (Globals.HealthLevel > 0)
 			Globals.HealthLevel -= 1;
 	}
 
 	public void ReduceHappyLevels ()
 	{
-		if (Globals.HappyLevel >= 0)
+		if (Globals.HappyLevel > 0)
 			Globals.HappyLevel -= 1;
 	}
 
 	public void ReduceEnergyLevels ()
 	{
-		if (Globals.EnergyLevel >= 0)
+		if (Globals.EnergyLevel > 0)
 			Globals.EnergyLevel -= 1;
 	}
 
