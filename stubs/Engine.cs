@@ -72,7 +72,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Clock += deltaTime;
-			foreach (MonoBehaviour script in Scripts ())
+			foreach (MonoBehaviour script in All<MonoBehaviour> ())
 				if (!script.started && script.gameObject.activeInHierarchy) {
 					script.started = true;
 					Send (script, "Start");
@@ -80,7 +80,7 @@ namespace UnityEngine
 				}
 			Collide ();
 			Click ();
-			foreach (MonoBehaviour script in Scripts ())
+			foreach (MonoBehaviour script in All<MonoBehaviour> ())
 				if (script.started && script.gameObject.activeInHierarchy)
 					Send (script, "Update");
 			foreach (Timer invoke in Timers.Where (t => t.routine == null).ToList ())
@@ -104,9 +104,12 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Scripts ()
+		/// <summary>
+		/// The components of a type on the objects that are active in the hierarchy.
+		/// </summary>
+		static List<T> All<T> ()
 		{
-			return Active.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+			return Active.SelectMany (o => o.components.OfType<T> ()).ToList ();
 		}
 
 		static void Send (MonoBehaviour script, string message, params object[] args)
@@ -125,7 +128,7 @@ namespace UnityEngine
 		/// </summary>
 		static void Collide ()
 		{
-			List<Collider2D> boxes = Active.SelectMany (o => o.components.OfType<Collider2D> ()).ToList ();
+			List<Collider2D> boxes = All<Collider2D> ();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)> ();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
@@ -146,7 +149,7 @@ namespace UnityEngine
 				pressed = null;
 			if (held && !wasHeld) {
 				Vector3 point = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-				pressed = Active.SelectMany (o => o.components.OfType<Collider2D> ()).FirstOrDefault (c => c.Touches (point, new Vector2 ()))?.gameObject;
+				pressed = All<Collider2D> ().FirstOrDefault (c => c.Touches (point, new Vector2 ()))?.gameObject;
 				if (pressed != null)
 					Tell (pressed, "OnMouseDown");
 			} else if (pressed != null && held) {
