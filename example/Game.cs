@@ -13,7 +13,7 @@ public static class Game
 	/// </summary>
 	public const float Step = 0.1f;
 	public static readonly Color DinnerCol = new Color (1, 0.8f, 0.6f), PlayCol = new Color (0.6f, 0.9f, 0.6f), BathCol = new Color (0.6f, 0.8f, 1), BedCol = new Color (0.2f, 0.2f, 0.4f);
-	static readonly (Color, string)[] ColourNames = { (DinnerCol, "dinner"), (PlayCol, "play"), (BathCol, "bath"), (BedCol, "bed"), (Color.red, "red"), (Color.yellow, "yellow"), (new Color (1, 1, 1), "white") };
+	static readonly (Color, string)[] ColourNames = { (DinnerCol, "dinner"), (PlayCol, "play"), (BathCol, "bath"), (BedCol, "bed"), (Color.red, "red"), (Color.yellow, "yellow"), (Color.green, "green") };
 	static readonly string[] Bars = { "FoodBar", "HealthBar", "HappyBar", "EnergyBar" };
 
 	public static void Main ()

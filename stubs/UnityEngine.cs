@@ -297,6 +297,10 @@ namespace UnityEngine
 			get { return new Color (1, 0, 0); }
 		}
 
+		public static Color green {
+			get { return new Color (0, 1, 0); }
+		}
+
 		public static Color yellow {
 			get { return new Color (1, 0.92156863f, 0.015686275f); }
 		}

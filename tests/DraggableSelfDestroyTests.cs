@@ -60,7 +60,10 @@ public class DraggableSelfDestroyTests : Fresh
 		sprite.DragWithFinger = true;
 		sprite.OnlyDragLeftAndRight = leftRight;
 		sprite.OnlyDragUpAndDown = upDown;
-		Drag (new Vector3 (0, 0), new Vector3 (2, 1));
+		Engine.Mouse (new Vector3 (), true);
+		Engine.Frame (0.1f);
+		Engine.Mouse (new Vector3 (2, 1) * Camera.ScreenScale, true);
+		Engine.Frame (0.1f);
 		Assert.Equal (new Vector3 (x, y), sprite.transform.position);
 		Assert.Equal (grabbed, Globals.BugGrabbed);
 	}

@@ -41,7 +41,7 @@ public class GameTests : Fresh
 		Play ("wait 3");
 		Assert.Equal (0, Globals.FoodLevel);
 		Assert.Equal (0, GameObject.Find ("FoodBar").GetComponent<Slider> ().value);
-		Assert.Equal (new[] { Color.red, Color.yellow, new Color (1, 1, 1) }, new[] { "FoodBar", "HealthBar", "EnergyBar" }.Select (bar => GameObject.Find (bar).GetComponent<Image> ().color));
+		Assert.Equal (new[] { Color.red, Color.yellow, Color.green }, new[] { "FoodBar", "HealthBar", "EnergyBar" }.Select (bar => GameObject.Find (bar).GetComponent<Image> ().color));
 	}
 
 	[Fact]
@@ -67,7 +67,7 @@ public class GameTests : Fresh
 		StringWriter output = new StringWriter ();
 		Console.SetOut (output);
 		Play ("wait 0.5", "drag Bug(Clone) -3 0");
-		Assert.True (Shown ("MouthOpen"));
+		Assert.True (Shown ("MouthNormal"));
 		Play ("drag Bug(Clone) 0 -1");
 		// Food fell twice meanwhile.
 		Assert.Equal (103, Globals.FoodLevel);

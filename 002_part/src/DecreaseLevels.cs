@@ -23,19 +23,23 @@ public class DecreaseLevels : MonoBehaviour
 		EnergyBar.value = Globals.EnergyLevel;
 		
 
-		//Yellow & Red Bar Colours for all four bars
+		//Green, Yellow & Red Bar Colours for all four bars
 
+		if (Globals.FoodLevel > 60) (BarColour).color = Color.green;
 		if (Globals.FoodLevel <= 60) (BarColour).color = Color.yellow;
-		// The red check comes after yellow, so a level of 20 or less ends red. No branch here sets
-		// any other colour when a level rises.
+		// The red check comes after yellow, so a level of 20 or less ends red, and a level that
+		// rises above 60 turns green again.
 		if (Globals.FoodLevel <= 20) (BarColour).color = Color.red;
 
+		if (Globals.HealthLevel > 60) (HealthBarColour).color = Color.green;
 		if (Globals.HealthLevel <= 60) (HealthBarColour).color = Color.yellow;
 		if (Globals.HealthLevel <= 20) (HealthBarColour).color = Color.red;
 
+		if (Globals.HappyLevel > 60) (HappyBarColour).color = Color.green;
 		if (Globals.HappyLevel <= 60) (HappyBarColour).color = Color.yellow;
 		if (Globals.HappyLevel <= 20) (HappyBarColour).color = Color.red;
 
+		if (Globals.EnergyLevel > 60) (EnergyBarColour).color = Color.green;
 		if (Globals.EnergyLevel <= 60) (EnergyBarColour).color = Color.yellow;
 		if (Globals.EnergyLevel <= 20) (EnergyBarColour).color = Color.red;
 

@@ -242,6 +242,7 @@ public class DraggableSelfDestroy : MonoBehaviour
 	public void OnMouseUp ()
 	{
 		Cursor.visible = true;
+		Globals.BugGrabbed = 0;
 
 		
 	}
@@ -274,14 +275,14 @@ public class DraggableSelfDestroy : MonoBehaviour
 		}		
 
 		if (DestroyOnCollideWithTag == iscorrectsettings) {		
-			if (PlaySoundOnAction == iscorrectsettings)
-				AudioSource.PlayClipAtPoint (SoundClip, transform.position);
-		
 			int i = 0;
 			// The loop continues after Destroy, which only takes effect at the end of the frame. A
 			// tag listed twice therefore scores and counts twice.
 			for (int num = TriggerTagThatDestroysIt.Length; i < num; i++) {
 				if (thing.tag == TriggerTagThatDestroysIt [i]) {
+					if (PlaySoundOnAction == iscorrectsettings)
+						AudioSource.PlayClipAtPoint (SoundClip, transform.position);
+				
 					if (ScorePointsWhenDestroyed == iscorrectsettings) {
 						Globals.Score += PointsScoredWhenDestroyed;
 					}
@@ -300,12 +301,12 @@ public class DraggableSelfDestroy : MonoBehaviour
 		}
 
 		if (DestoryObjectWithTag == iscorrectsettings) {
-			if (PlaySoundOnAction == iscorrectsettings) 
-				AudioSource.PlayClipAtPoint (SoundClip, transform.position);
-			
 			int j = 0;	
 				for (int num = TriggerTagOfObjectToDestroy.Length; j < num; j++) {
 					if (thing.tag == TriggerTagOfObjectToDestroy [j]) {
+						if (PlaySoundOnAction == iscorrectsettings) 
+							AudioSource.PlayClipAtPoint (SoundClip, transform.position);
+				
 						if (DestroyingGivesPoints == iscorrectsettings) {
 							Globals.Score += PointsScoredWhenDestroying;
 						}
