@@ -26,14 +26,16 @@ public class DraggableSelfDestroyTests : Fresh
 	}
 
 	/// <summary>
-	/// Presses the mouse at one world point, releases it at another.
+	/// Presses the mouse at one world point and moves it to another, releasing it there unless told not to.
 	/// </summary>
-	static void Drag (Vector3 from, Vector3 to)
+	static void Drag (Vector3 from, Vector3 to, bool release = true)
 	{
 		Engine.Mouse (from * Camera.ScreenScale, true);
 		Engine.Frame (0.1f);
 		Engine.Mouse (to * Camera.ScreenScale, true);
 		Engine.Frame (0.1f);
+		if (!release)
+			return;
 		Engine.Mouse (to * Camera.ScreenScale, false);
 		Engine.Frame (0.1f);
 	}
@@ -60,10 +62,7 @@ public class DraggableSelfDestroyTests : Fresh
 		sprite.DragWithFinger = true;
 		sprite.OnlyDragLeftAndRight = leftRight;
 		sprite.OnlyDragUpAndDown = upDown;
-		Engine.Mouse (new Vector3 (), true);
-		Engine.Frame (0.1f);
-		Engine.Mouse (new Vector3 (2, 1) * Camera.ScreenScale, true);
-		Engine.Frame (0.1f);
+		Drag (new Vector3 (0, 0), new Vector3 (2, 1), false);
 		Assert.Equal (new Vector3 (x, y), sprite.transform.position);
 		Assert.Equal (grabbed, Globals.BugGrabbed);
 	}
