@@ -29,7 +29,7 @@ public class DinnerManager : MonoBehaviour
 		// s so BugsOnScreen can catch up.
 		if (Globals.BugsOnScreen <= 1 && once == 0) {
 			once = 1;
-			GameObject go = Instantiate (NewBug, gameObject.transform.position, Quaternion.identity) as GameObject;
+			GameObject go = Instantiate (NewBug, gameObject.transform.position, Quaternion.identity);
 			go.transform.parent = DinnerObjects.transform;
 			GetComponent<AudioSource>().Play ();
 			Globals.BugsOnScreen++;

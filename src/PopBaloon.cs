@@ -9,7 +9,7 @@ public class PopBaloon : MonoBehaviour
 		
 	
 	// The pop effect removes itself after 0.4 s. Each popped balloon adds 8 happiness.
-	GameObject go = Instantiate (Pop, gameObject.transform.position, Quaternion.identity) as GameObject;
+	Instantiate (Pop, gameObject.transform.position, Quaternion.identity);
 		Globals.HappyLevel += 8;
 		Destroy (gameObject);
 	

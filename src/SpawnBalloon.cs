@@ -26,7 +26,7 @@ public class SpawnBalloon : MonoBehaviour
 		// toprange entries.
 		number = UnityEngine.Random.Range (0, toprange);
 
-		GameObject clone = Instantiate (Balloon [number], gameObject.transform.position, Quaternion.identity) as GameObject;
+		Instantiate (Balloon [number], gameObject.transform.position, Quaternion.identity);
 
 	
 		
