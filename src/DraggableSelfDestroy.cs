@@ -275,10 +275,9 @@ public class DraggableSelfDestroy : MonoBehaviour
 		}		
 
 		if (DestroyOnCollideWithTag == iscorrectsettings) {		
-			int i = 0;
 			// The loop continues after Destroy, which only takes effect at the end of the frame. A
 			// tag listed twice therefore scores and counts twice.
-			for (int num = TriggerTagThatDestroysIt.Length; i < num; i++) {
+			for (int i = 0; i < TriggerTagThatDestroysIt.Length; i++) {
 				if (thing.tag == TriggerTagThatDestroysIt [i]) {
 					if (PlaySoundOnAction == iscorrectsettings)
 						AudioSource.PlayClipAtPoint (SoundClip, transform.position);
@@ -301,8 +300,7 @@ public class DraggableSelfDestroy : MonoBehaviour
 		}
 
 		if (DestoryObjectWithTag == iscorrectsettings) {
-			int j = 0;	
-				for (int num = TriggerTagOfObjectToDestroy.Length; j < num; j++) {
+				for (int j = 0; j < TriggerTagOfObjectToDestroy.Length; j++) {
 					if (thing.tag == TriggerTagOfObjectToDestroy [j]) {
 						if (PlaySoundOnAction == iscorrectsettings) 
 							AudioSource.PlayClipAtPoint (SoundClip, transform.position);
