@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Smile.cs holds this class. The smiling mouth shows while the component is enabled, and the
+/// The smiling mouth shows while the component is enabled, and the
 /// normal mouth returns when it is disabled.
 /// </summary>
 public class HappyMouth : MonoBehaviour
